@@ -1,0 +1,51 @@
+using System.Windows;
+using System.Windows.Media;
+
+namespace DravoLio
+{
+    /// <summary>
+    /// Attached properties that let XAML store a normal image and a focus image on any element.
+    /// Both default to null.
+    /// </summary>
+    public class EyeCandy : DependencyObject
+    {
+        public static readonly DependencyProperty ImageProperty;
+        public static readonly DependencyProperty FouseImageProperty;
+
+        public static ImageSource GetImage(DependencyObject obj)
+        {
+            return (ImageSource)obj.GetValue(ImageProperty);
+        }
+
+        public static ImageSource GetFouseImage(DependencyObject obj)
+        {
+            return (ImageSource)obj.GetValue(FouseImageProperty);
+        }
+
+
+        public static void SetImage(DependencyObject obj, ImageSource value)
+        {
+            obj.SetValue(ImageProperty, value);
+        }
+
+        public static void SetFouseImage(DependencyObject obj, ImageSource value)
+        {
+            obj.SetValue(FouseImageProperty, value);
+        }
+
+        /// <summary>
+        /// The registered names "Image" and "FouseImage" must match the Get/Set method names,
+        /// because XAML finds attached properties through those static accessors.
+        /// </summary>
+        static EyeCandy()
+        {
+            FrameworkPropertyMetadata md = new FrameworkPropertyMetadata(null);
+            EyeCandy.ImageProperty =DependencyProperty.RegisterAttached(
+                   "Image", typeof(ImageSource), typeof(EyeCandy), md);
+
+            EyeCandy.FouseImageProperty = DependencyProperty.RegisterAttached(
+                        "FouseImage", typeof(ImageSource),typeof(EyeCandy),
+            new FrameworkPropertyMetadata(null));
+        }
+    }
+}
