@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Xml.Linq;
+using DravoLio.ThreeDBookPage;
 
 namespace DravoLio
 {
