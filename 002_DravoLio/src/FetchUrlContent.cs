@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Windows;
 using System.Net;
 using HtmlAgilityPack;
@@ -28,7 +29,8 @@ namespace DravoLio
         public static void DownloadAdvImage()
         {
             // The page is fetched synchronously on the calling thread.
-            string mainUrl = "http://www.readerhub.example/advimage.html";
+            // The setting AdvImageUrl names the ad page; this address stays when it is absent.
+            string mainUrl = ConfigurationManager.AppSettings["AdvImageUrl"] ?? "http://www.readerhub.example/advimage.html";
             HtmlWeb http = new HtmlWeb();
             HtmlDocument doc = http.Load(mainUrl);
             HtmlNode root = doc.DocumentNode;
