@@ -51,6 +51,23 @@ namespace DravoLio.Tests
         }
 
         [Fact]
+        public void ShelfCommentAndCoverImagesOfOneBook()
+        {
+            Fresh("BookShelf.xml");
+            XmlProcessClass shelf = new XmlProcessClass("BookShelf.xml", " ");
+            shelf.xmlShelfBookAdd("a.txt", "top", "bottom", "side");
+            shelf.xmlShelfBookModifyComment("a.txt", "新简介");
+            shelf.xmlShelfBookModify("a.txt", "top2", 1);
+            shelf.xmlShelfBookModify("a.txt", "side2", 3);
+
+            XmlProcessClass again = new XmlProcessClass("BookShelf.xml", " ");
+            Assert.Equal("新简介", again.xmlShelfBookSearchComment("a.txt"));
+            Assert.Equal(new[] { "top2", "bottom", "side2", " " }, new[] { 1, 2, 3, 4 }.Select(id => again.xmlShelfBookSearchIma("a.txt", id)));
+            Assert.Equal(" ", again.xmlShelfBookSearchComment("b.txt"));
+            Assert.Equal(" ", again.xmlShelfBookSearchIma("b.txt", 1));
+        }
+
+        [Fact]
         public void BookmarkKeepsOnePagePerBook()
         {
             Fresh("bookmarks.xml");
@@ -61,6 +78,18 @@ namespace DravoLio.Tests
             marks.xmlBookMarkModify("a.cfb", "7");
             Assert.Equal("7", new XmlProcessClass("bookmarks.xml", " ").xmlBookMarkSearchID("a.cfb"));
             Assert.Equal("0", marks.xmlBookMarkSearchID("unknown.txt"));
+        }
+
+        [Fact]
+        public void BookmarkListOfOneBook()
+        {
+            Fresh("bookmarks.xml");
+            XmlProcessClass marks = new XmlProcessClass("bookmarks.xml", " ");
+            marks.xmlBookMarksAdd("a.cfb", "3", "第一章");
+            marks.xmlBookMarksAdd("a.cfb", "9", "第二章");
+            marks.xmlBookMarksAdd("b.cfb", "1", "序");
+            BookMarksClass[] list = new XmlProcessClass("bookmarks.xml", " ").xmlBookMarkSearch("a.cfb").ToArray();
+            Assert.Equal(new[] { "3:第一章", "9:第二章" }, list.Select(m => m.BookPage + ":" + m.BookContent));
         }
 
         [Fact]
@@ -101,6 +130,25 @@ namespace DravoLio.Tests
             Assert.True(XmlProcessClass.CheckFirstRun(XmlProcessClass.UserSetFile));
             XmlProcessClass.SetFirstRunFalse(XmlProcessClass.UserSetFile);
             Assert.False(XmlProcessClass.CheckFirstRun(XmlProcessClass.UserSetFile));
+
+            // A settings file without the flag counts as a first run and gets the flag.
+            new XElement("UserDate").Save(XmlProcessClass.UserSetFile);
+            Assert.True(XmlProcessClass.CheckFirstRun(XmlProcessClass.UserSetFile));
+            XmlProcessClass.SetFirstRunFalse(XmlProcessClass.UserSetFile);
+            Assert.False(XmlProcessClass.CheckFirstRun(XmlProcessClass.UserSetFile));
+        }
+
+        [Fact]
+        public void GuidIsMadeOnceAndKept()
+        {
+            Fresh("UserInfo.xml");
+            new XmlProcessClass("UserInfo.xml", " ");
+            Assert.Null(XmlProcessClass.GetGuid(XmlProcessClass.UserSetFile));
+            XmlProcessClass.AddGuid(XmlProcessClass.UserSetFile);
+            string guid = XmlProcessClass.GetGuid(XmlProcessClass.UserSetFile);
+            XmlProcessClass.AddGuid(XmlProcessClass.UserSetFile);
+            Assert.Equal(guid, XmlProcessClass.GetGuid(XmlProcessClass.UserSetFile));
+            Guid.Parse(guid);
         }
 
         [Fact]
