@@ -714,7 +714,7 @@ namespace DravoLio.ThreeDBookPage
                 from u in root.Elements("LinkItem")
                 where u.Attribute("Url").Value == item.Url && u.Attribute("Type").Value == item.Type
                 select u;
-            foreach (XElement e in uris)
+            foreach (XElement e in uris.ToList())
             {
                 e.Remove();
             }

@@ -230,7 +230,7 @@ namespace DravoLio.ThreeDBookPage
                             section = section.TrimStart();
                             if (section.StartsWith("第"))
                             {
-                                if (count != 0)
+                                if (count != 1)
                                 {
                                     section = section.TrimStart();
                                     // A heading ends the current page and is carried to the next
@@ -298,9 +298,10 @@ namespace DravoLio.ThreeDBookPage
                 pagecount++;
             }
 
-            if (section != null)
+            // Text still carried over when the file ends makes the last page.
+            if (!string.IsNullOrEmpty(section))
             {
-                pagesstr.Add(new PageControlClass(paragarph, pagecount.ToString(), "TxtSectionEnd", mulu.MuLuContent, linecount.ToString()));
+                pagesstr.Add(new PageControlClass(section, pagecount.ToString(), "TxtSectionEnd", mulu.MuLuContent, linecount.ToString()));
             }
 
             return pagesstr;
@@ -316,9 +317,8 @@ namespace DravoLio.ThreeDBookPage
         public ObservableCollection<PageControlClass> ReadFromString(StringBuilder content)
         {
             // Width becomes a byte count here, because line length is measured with
-            // Encoding.Default, where a CJK character may take 2 bytes. The doubled value stays in
-            // the field after the call, and each call doubles it again.
-            lieshu *= 2;
+            // Encoding.Default, where a CJK character may take 2 bytes. The field keeps its value.
+            int lieshu = this.lieshu * 2;
             string paragarph = null;
             string section = null;
             string bookstate = "";
@@ -431,7 +431,7 @@ namespace DravoLio.ThreeDBookPage
 
                     if (!string.IsNullOrEmpty(section))
                     {
-                        if (regex.IsMatch(section))
+                        if (regex.IsMatch(section) && section.TrimStart().StartsWith("第"))
                         {
                             section = section.TrimStart();
                             section = labelcatalogue + section;
@@ -759,6 +759,7 @@ namespace DravoLio.ThreeDBookPage
             string test2 = mstest.ReadString();
             sw.Write(test2 + "str");
             sw.Flush();
+            rfile.Close();
 
         }
     }

@@ -24,8 +24,8 @@ namespace DravoLio.ThreeDBookPage.Formatters
 			{
 				// save the contents as Xaml
 				textRange.Save(ms, DataFormats.Xaml);
-				// The XAML bytes are decoded with the machine's default code page.
-				return Encoding.Default.GetString(ms.ToArray());
+				// TextRange saves the XAML as UTF-8.
+				return Encoding.UTF8.GetString(ms.ToArray());
 			}
 		}
 
@@ -42,7 +42,7 @@ namespace DravoLio.ThreeDBookPage.Formatters
 			{
 				// create a new TextRange around the contents of the flowdocument
 				TextRange textRange = new TextRange(document.ContentStart, document.ContentEnd);
-				using (MemoryStream ms = new MemoryStream(Encoding.ASCII.GetBytes(text)))
+				using (MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(text)))
 				{
 					// load the contents as Xaml
 					textRange.Load(ms, DataFormats.Xaml);
