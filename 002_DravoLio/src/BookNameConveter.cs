@@ -16,14 +16,14 @@ namespace DravoLio
 
             //去路径和后缀名
             s = s.Substring(i + 1, s.Length - i - 1);
-            // Anything not ending in txt or cfb is shown as an empty title.
-            if (s.EndsWith("txt"))
+            // Anything not ending in .txt or .cfb is shown as an empty title.
+            if (s.EndsWith(".txt"))
             {
-                s = s.Substring(0, s.IndexOf(".txt") );
+                s = s.Substring(0, s.LastIndexOf(".txt") );
             }
-            else if(s.EndsWith("cfb"))
+            else if(s.EndsWith(".cfb"))
             {
-                s = s.Substring(0,s.IndexOf(".cfb") );
+                s = s.Substring(0,s.LastIndexOf(".cfb") );
             }
             else
                 s = "";

@@ -50,9 +50,10 @@ namespace DravoLio
                 {
                     HtmlAttributeCollection imgAttr = imgNode.Attributes;
                     //获得图片的URL路径和文件名
-                    string url = imgAttr["src"].Value;
+                    // A relative src is taken from the ad page's address.
+                    string url = new Uri(new Uri(mainUrl), imgAttr["src"].Value).AbsoluteUri;
                     // The file name is the text after the last slash: ".../img/banner.png" gives
-                    // "banner.png". A src without a slash is used whole.
+                    // "banner.png".
                     String filename = url.Substring(url.LastIndexOf("/")+1);
                     string savepath = System.IO.Path.GetFullPath(userDir + filename);
                     // GetFullPath resolves ".." segments, so a name that leads out of the AdvImage
@@ -87,8 +88,10 @@ namespace DravoLio
             // its old copy under the same name.
             if (!System.IO.File.Exists(savepath))
             {
-                WebClient wc = new WebClient();
-                wc.DownloadFile(new Uri(url), savepath);
+                using (WebClient wc = new WebClient())
+                {
+                    wc.DownloadFile(new Uri(url), savepath);
+                }
             }
         }
     }

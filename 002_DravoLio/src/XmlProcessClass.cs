@@ -366,7 +366,7 @@ namespace DravoLio
             if (books.Count() > 0)
             {
                 XElement bookel = books.First();
-                id = bookel.Attribute("BookPage").Value;
+                id = (string)bookel.Attribute("BookPage") ?? id;
             }
             return id;
         }
