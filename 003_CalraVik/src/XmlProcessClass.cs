@@ -266,7 +266,7 @@ namespace CalraVik
             if (result.Count() > 0)
             {
                 XElement TempElement = result.First();
-                pageid = TempElement.Attribute("BookPage").Value;
+                pageid = (string)TempElement.Attribute("BookPage") ?? pageid;
             }
             return pageid;
         }

@@ -90,8 +90,9 @@ namespace DravoLio.Tests
             marks.xmlBookMarksAdd("b.cfb", "1", "序");
             BookMarksClass[] list = new XmlProcessClass("bookmarks.xml", " ").xmlBookMarkSearch("a.cfb").ToArray();
             Assert.Equal(new[] { "3:第一章", "9:第二章" }, list.Select(m => m.BookPage + ":" + m.BookContent));
-            // A list entry holds no reading page.
+            // A list entry holds no reading page, in either part's XmlProcessClass.
             Assert.Equal("0", marks.xmlBookMarkSearchID("a.cfb"));
+            Assert.Equal("0", new CalraVik.XmlProcessClass("bookmarks.xml", " ").xmlBookMarkSearchID("a.cfb"));
         }
 
         [Fact]
