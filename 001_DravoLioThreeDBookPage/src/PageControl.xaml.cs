@@ -62,7 +62,7 @@ namespace DravoLio.ThreeDBookPage
         private string commentdefault="太史公曰：";
         /// <summary>
         /// Number of trailing characters of TxtContent that hold the section comment. OnAddComment
-        /// reads that tail and modifycotent replaces it.
+        /// reads that tail and ModifyContent replaces it.
         /// </summary>
         private int commentlength; 
         private BookReviewControl bookreviewcontrol = null;
@@ -228,10 +228,10 @@ namespace DravoLio.ThreeDBookPage
                     { break; }
                     break;
                 case 1://应用用户颜色背景
-                   this.backgclor.Color = color;
+                   this.backgroundbrush.Color = color;
                    // The named brush is reassigned because an image brush may have replaced it on
                    // the grid.
-                   this.layout.Background = this.backgclor;
+                   this.layout.Background = this.backgroundbrush;
                    break;
                 case 2:
                     try
@@ -342,7 +342,7 @@ namespace DravoLio.ThreeDBookPage
         /// before it is overwritten. If the tail covers the whole text, the text becomes the
         /// comment alone.
         /// </summary>
-        private void modifycotent()
+        private void ModifyContent()
         { 
              string tempfind;
              if (commentlength >= this.TxtContent.Length)
@@ -413,9 +413,7 @@ namespace DravoLio.ThreeDBookPage
         /// </summary>
         private void OnSaveNet(object sender, RoutedEventArgs e)
         {
-            bool tempsuccess;
-            tempsuccess = SaveReviewNet();
-            if (tempsuccess)
+            if (SaveReviewNet())
             {
                 if (this.pagebody.Children.Contains(this.bookreviewcontrol))
                 {
@@ -431,9 +429,7 @@ namespace DravoLio.ThreeDBookPage
         private void OnSaveNetAndLocal(object sender, RoutedEventArgs e)
         {
             SaveReviewLocal();
-            bool tempsuccess;
-            tempsuccess = SaveReviewNet();
-            if (tempsuccess)
+            if (SaveReviewNet())
             {
                 if (this.pagebody.Children.Contains(this.bookreviewcontrol))
                 {
@@ -457,7 +453,7 @@ namespace DravoLio.ThreeDBookPage
                 this.RaiseEvent(new RoutedEventArgs(BookCatalogueRefleshEvent, this));
             }
             cfbprocess.CfbModifyComment(this.bookpath, this.sectionid, pagecomment);
-            modifycotent();
+            ModifyContent();
             this.RaiseEvent(new RoutedEventArgs(BookPageRefleshEvent, this)); 
             this.writecommentbutton.Visibility = Visibility.Visible;
             this.savereviewcombox.Visibility = Visibility.Hidden;
@@ -743,20 +739,17 @@ namespace DravoLio.ThreeDBookPage
         public string CfbFindBookName(string bookpath)
         {
            XElement root = XElement.Load(bookpath);
-           string bookname= root.Attribute("BookName").Value.ToString();
-           return bookname;
+           return root.Attribute("BookName").Value;
         }
         public string CfbFindAuthor(string bookpath)
         {
             XElement root = XElement.Load(bookpath);
-            string bookname = root.Attribute("Author").Value.ToString();
-            return bookname;
+            return root.Attribute("Author").Value;
         }
         public string CfbFindCompendium(string bookpath)
         {
             XElement root = XElement.Load(bookpath);
-            string bookname = root.Attribute("Compendium").Value.ToString();
-            return bookname;
+            return root.Attribute("Compendium").Value;
         }
 
         public bool CfbModifyCompendium(string bookpath,string compendium)
@@ -782,7 +775,7 @@ namespace DravoLio.ThreeDBookPage
             XElement root = XElement.Load(bookpath);
             IEnumerable<XElement> sectionx =
                 from d in root.Elements("Section")
-                where d.Attribute("SectionID").Value.ToString() == sectionid
+                where d.Attribute("SectionID").Value == sectionid
                 select d;
             if (sectionx.Count() > 0)
             {
@@ -802,7 +795,7 @@ namespace DravoLio.ThreeDBookPage
             XElement root = XElement.Load(bookpath);
             IEnumerable<XElement> sectionx =
                 from d in root.Elements("Section")
-                where d.Attribute("SectionID").Value.ToString() == sectionid
+                where d.Attribute("SectionID").Value == sectionid
                 select d;
             if (sectionx.Count() > 0)
             {

@@ -157,7 +157,6 @@ namespace DravoLio.ThreeDBookPage
                 }
                 // A new collection replaces the old one, so collections obtained earlier from
                 // PagesStr keep the previous pages.
-                pagesstr = null;
                 pagesstr = new ObservableCollection<PageControlClass>();
                 ReadFromTxt(sr);
                 fs.Close();
@@ -183,9 +182,7 @@ namespace DravoLio.ThreeDBookPage
             string sectionmark = "SectionMiddle";
             string bookstate = "";
             MuLuItem mulu = new MuLuItem("序", "0");
-            char c = '　';
-            string s = c.ToString();
-            int aa = 0;
+            string indent = "　";
             int count = 0;  //记录这一节放了几行字   
             int pagecount = 1;  //从第一页开始
             int linecount = 0;
@@ -245,7 +242,7 @@ namespace DravoLio.ThreeDBookPage
                                 }
                                 else
                                 {
-                                    mulu = new MuLuItem(section.Substring(0, section.Length < mulumaxnum ? section.Length : mulumaxnum), (pagecount).ToString());
+                                    mulu = new MuLuItem(section.Substring(0, section.Length < mulumaxnum ? section.Length : mulumaxnum), pagecount.ToString());
                                     mulupages.Add(mulu);
                                     bookstate = mulu.MuLuContent;
                                     linecount++;
@@ -255,22 +252,21 @@ namespace DravoLio.ThreeDBookPage
                         // Every paragraph is made to start with two full-width spaces (U+3000).
                         // One space gains a second. With none, the line is trimmed and two are
                         // added. Two or more are left as is.
-                        if (!section.StartsWith(s + s))
+                        if (!section.StartsWith(indent + indent))
                         {
-                            if (section.StartsWith(s))
+                            if (section.StartsWith(indent))
                             {
-                                section = s + section;
+                                section = indent + section;
                             }
                             else
                             {
                                 section = section.TrimStart();
-                                section = s + s + section;
+                                section = indent + indent + section;
                             }
                         }
-                        aa = (section.Length);
                         // Cost = lines * 20 + 5. For example, 70 characters at 30 per line give 3
                         // * 20 + 5 = 65.
-                        int linenum = ((aa - 1) / lieshu + 1) * (fontsize + fontheight) + lineheight;
+                        int linenum = ((section.Length - 1) / lieshu + 1) * (fontsize + fontheight) + lineheight;
                         count += linenum;
                         if (count <= hangshu)
                         {
@@ -323,8 +319,7 @@ namespace DravoLio.ThreeDBookPage
             string section = null;
             string bookstate = "";
             MuLuItem mulu = new MuLuItem("序", "0");
-            char c = '　';
-            string s = c.ToString();
+            string indent = "　";
             int linenum = 0;
             int count = 1;
             int bytecount = 0;
@@ -341,16 +336,16 @@ namespace DravoLio.ThreeDBookPage
                 {
                     break;
                 }
-                if (!section.StartsWith(s + s))
+                if (!section.StartsWith(indent + indent))
                 {
-                    if (section.StartsWith(s))
+                    if (section.StartsWith(indent))
                     {
-                        section = s + section;
+                        section = indent + section;
                     }
                     else
                     {
                         section = section.TrimStart();
-                        section = s + s + section;
+                        section = indent + indent + section;
                     }
                 }
                 bytecount = Encoding.Default.GetByteCount(section);
@@ -490,13 +485,12 @@ namespace DravoLio.ThreeDBookPage
                 {
                     mulupages.Clear();
                 }
-                pagesstr = null;
                 pagesstr = new ObservableCollection<PageControlClass>();
                 // Expects the layout written by WriteToCfb(filename, savename, ...). A missing
                 // Author, BookName or Section attribute makes .Value throw.
                 XElement xe = XElement.Load(filename);
-                author = xe.Attribute("Author").Value.ToString();
-                bookname = xe.Attribute("BookName").Value.ToString();
+                author = xe.Attribute("Author").Value;
+                bookname = xe.Attribute("BookName").Value;
                 IEnumerable<XElement> Sections = from e in xe.Elements("Section")
                                                  select e;
                 MuLuItem mulu;
@@ -505,25 +499,25 @@ namespace DravoLio.ThreeDBookPage
                 string sectioncomment = null;
                 string temp = null;
                 //判断是否为序
-                string c = "太史公曰：";
+                string commentdefault = "太史公曰：";
                 int count = 0;
                 int pagecount = 1;
                 foreach (XElement s in Sections)
                 {
-                    sectioncomment = s.Attribute("SectionComment").Value.ToString();
-                    if (sectioncomment == c)
+                    sectioncomment = s.Attribute("SectionComment").Value;
+                    if (sectioncomment == commentdefault)
                     {
-                        mulu = new MuLuItem(s.Attribute("SectionName").Value.ToString(), pagecount.ToString(), s.Attribute("SectionMark").Value.ToString(), "无书评", s.Attribute("SectionID").Value.ToString());
+                        mulu = new MuLuItem(s.Attribute("SectionName").Value, pagecount.ToString(), s.Attribute("SectionMark").Value, "无书评", s.Attribute("SectionID").Value);
                     }
                     else
                     {
-                        mulu = new MuLuItem(s.Attribute("SectionName").Value.ToString(), pagecount.ToString(), s.Attribute("SectionMark").Value.ToString(), "有书评", s.Attribute("SectionID").Value.ToString());
+                        mulu = new MuLuItem(s.Attribute("SectionName").Value, pagecount.ToString(), s.Attribute("SectionMark").Value, "有书评", s.Attribute("SectionID").Value);
                     }
                     mulupages.Add(mulu);
                     
 
                     //每一章节都要计算章节的总行数   判断与下一章节是否能放在一个页面中
-                    string id = s.Attribute("SectionID").Value.ToString();
+                    string id = s.Attribute("SectionID").Value;
                     IEnumerable<XElement> Contents = from e in s.Elements("SectionContent")
                                                      select e;
                     int linecount = 0;
@@ -532,11 +526,10 @@ namespace DravoLio.ThreeDBookPage
                     temp = null;
                     int linenum = 0;
                     
-                    // A local count of characters per page, not the Pages collection.
-                    int pages = 0;
+                    int pagechars = 0;
                     foreach (XElement p in Contents)
                     {
-                        section = p.Attribute("Paragarph").Value.ToString();
+                        section = p.Attribute("Paragarph").Value;
 
                         linenum = ((section.Length - 1) / lieshu + 1) * (fontsize + fontheight) + lineheight;
                         // Text carried over from the previous split is put in front of this
@@ -552,10 +545,10 @@ namespace DravoLio.ThreeDBookPage
                         }
                         else
                         {
-                            pages = (((hangshu - linecount + linenum - lineheight) / (fontsize + fontheight)) * lieshu);  //计算一页能放多少字 
-                            paragarph += section.Substring(0, pages);
+                            pagechars = (((hangshu - linecount + linenum - lineheight) / (fontsize + fontheight)) * lieshu);  //计算一页能放多少字 
+                            paragarph += section.Substring(0, pagechars);
                             pagesstr.Add(new PageControlClass(paragarph, pagecount.ToString(), "SectionMiddle", mulu.MuLuContent, id));
-                            section = section.Substring(pages, section.Length - pages) + "\n";
+                            section = section.Substring(pagechars, section.Length - pagechars) + "\n";
                             paragarph = null;
                             linecount = 0;
                             pagecount++;
@@ -565,9 +558,9 @@ namespace DravoLio.ThreeDBookPage
                             // fits.
                             while (linecount > hangshu)
                             {
-                                pages = (((hangshu - linecount + linenum - lineheight) / (fontsize + fontheight)) * lieshu);  //计算一页能放多少字 
-                                paragarph = section.Substring(0, pages);
-                                section = section.Substring(pages, section.Length - pages) + "\n";
+                                pagechars = (((hangshu - linecount + linenum - lineheight) / (fontsize + fontheight)) * lieshu);  //计算一页能放多少字 
+                                paragarph = section.Substring(0, pagechars);
+                                section = section.Substring(pagechars, section.Length - pagechars) + "\n";
                                 pagesstr.Add(new PageControlClass(paragarph, pagecount.ToString(), "CfbSectionMiddle", mulu.MuLuContent, id));
                                 pagecount++;
                                 linecount = 0;
@@ -586,7 +579,7 @@ namespace DravoLio.ThreeDBookPage
                     paragarph += temp;
                     paragarph += "\n";
 
-                    sectioncomment = s.Attribute("SectionComment").Value.ToString();
+                    sectioncomment = s.Attribute("SectionComment").Value;
                     section = paragarph + sectioncomment;
 
                     // The review reserves at least commentlimit characters. For example, a
@@ -633,7 +626,7 @@ namespace DravoLio.ThreeDBookPage
         public bool WriteToCfb(string filename, string savename, string bookname, string author)
         {
             string compendium = "图书简介:";
-            string c = "太史公曰：";
+            string commentdefault = "太史公曰：";
             string section = "序";
             string paragarph;
             int id = 0;
@@ -649,19 +642,18 @@ namespace DravoLio.ThreeDBookPage
             XElement root = xDoc.Element("Book");
             // Section 0, named 序, is always created first. It collects any text before the first
             // heading.
-            XElement test = new XElement("Section",
+            XElement sectionelement = new XElement("Section",
                                 new XAttribute("SectionName", section),
                                 new XAttribute("SectionID", (id++).ToString()),
                                 new XAttribute("SectionMark", "无拾忆"),
-                                new XAttribute("SectionComment", c)
+                                new XAttribute("SectionComment", commentdefault)
                             );
-            root.Add(test);
+            root.Add(sectionelement);
             if (File.Exists(filename))
             {
                 FileStream fs = new FileStream(filename, FileMode.OpenOrCreate);
                 StreamReader sr = new StreamReader(fs, Encoding.Default);
-                char Q = '　';
-                string force = Q.ToString();
+                string indent = "　";
                 while (!sr.EndOfStream)
                 {
                     paragarph = sr.ReadLine();
@@ -675,28 +667,28 @@ namespace DravoLio.ThreeDBookPage
                             if (paragarph.StartsWith("第"))
                             {
                                 section = paragarph;
-                                test = new XElement("Section",
+                                sectionelement = new XElement("Section",
                                     new XAttribute("SectionName", section),
                                     new XAttribute("SectionID", (id++).ToString()),
                                     new XAttribute("SectionMark", "无拾忆"),
-                                    new XAttribute("SectionComment", c)
+                                    new XAttribute("SectionComment", commentdefault)
                                 );
-                                root.Add(test);
+                                root.Add(sectionelement);
                             }
                         }
 
                         // Same indentation rule as the paginators, so stored paragraphs already
                         // carry the two full-width spaces.
-                        if (!paragarph.StartsWith(force + force))
+                        if (!paragarph.StartsWith(indent + indent))
                         {
-                            if (paragarph.StartsWith(force))
+                            if (paragarph.StartsWith(indent))
                             {
-                                paragarph = force + paragarph;
+                                paragarph = indent + paragarph;
                             }
                             else
                             {
                                 paragarph = paragarph.TrimStart();
-                                paragarph = force + force + paragarph;
+                                paragarph = indent + indent + paragarph;
                             }
                         }
                         // The heading line itself is also stored as the first paragraph of its
@@ -704,7 +696,7 @@ namespace DravoLio.ThreeDBookPage
                         XElement pa = new XElement("SectionContent",
                                 new XAttribute("Paragarph", paragarph)
                             );
-                        test.Add(pa);
+                        sectionelement.Add(pa);
                         paragarph = null;
                     }
                 }
@@ -742,18 +734,12 @@ namespace DravoLio.ThreeDBookPage
             mswrite.WriteLine("test2");
             mswrite.Flush();
 
-            String a = "test";
-            String b = "测试";
-            int lena = a.Length;
-            int lenb = b.Length;
-            int lenb2 = Encoding.Default.GetByteCount(b);
             bwrite.Close();
             FileStream rfile = new FileStream(savename, FileMode.OpenOrCreate);
             // Skips the 4-byte integer written first, so ReadString starts at the length prefix of
             // "test3".
             rfile.Seek(4, SeekOrigin.Begin);
             BinaryReader mstest = new BinaryReader(rfile, Encoding.Default);
-            BinaryWriter bw = new BinaryWriter(rfile, Encoding.Default);
             StreamWriter sw = new StreamWriter(rfile, Encoding.Default);
 
             string test2 = mstest.ReadString();
