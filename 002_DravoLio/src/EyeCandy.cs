@@ -10,16 +10,16 @@ namespace DravoLio
     public class EyeCandy : DependencyObject
     {
         public static readonly DependencyProperty ImageProperty;
-        public static readonly DependencyProperty FouseImageProperty;
+        public static readonly DependencyProperty FocusImageProperty;
 
         public static ImageSource GetImage(DependencyObject obj)
         {
             return (ImageSource)obj.GetValue(ImageProperty);
         }
 
-        public static ImageSource GetFouseImage(DependencyObject obj)
+        public static ImageSource GetFocusImage(DependencyObject obj)
         {
-            return (ImageSource)obj.GetValue(FouseImageProperty);
+            return (ImageSource)obj.GetValue(FocusImageProperty);
         }
 
 
@@ -28,13 +28,13 @@ namespace DravoLio
             obj.SetValue(ImageProperty, value);
         }
 
-        public static void SetFouseImage(DependencyObject obj, ImageSource value)
+        public static void SetFocusImage(DependencyObject obj, ImageSource value)
         {
-            obj.SetValue(FouseImageProperty, value);
+            obj.SetValue(FocusImageProperty, value);
         }
 
         /// <summary>
-        /// The registered names "Image" and "FouseImage" must match the Get/Set method names,
+        /// The registered names "Image" and "FocusImage" must match the Get/Set method names,
         /// because XAML finds attached properties through those static accessors.
         /// </summary>
         static EyeCandy()
@@ -43,8 +43,8 @@ namespace DravoLio
             EyeCandy.ImageProperty =DependencyProperty.RegisterAttached(
                    "Image", typeof(ImageSource), typeof(EyeCandy), md);
 
-            EyeCandy.FouseImageProperty = DependencyProperty.RegisterAttached(
-                        "FouseImage", typeof(ImageSource),typeof(EyeCandy),
+            EyeCandy.FocusImageProperty = DependencyProperty.RegisterAttached(
+                        "FocusImage", typeof(ImageSource),typeof(EyeCandy),
             new FrameworkPropertyMetadata(null));
         }
     }

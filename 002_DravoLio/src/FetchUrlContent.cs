@@ -20,7 +20,7 @@ namespace DravoLio
         {
             // The page is requested only so the visit is counted; the parsed document is not used.
             HtmlWeb http = new HtmlWeb();
-            HtmlDocument doc = http.Load(url);
+            http.Load(url);
         }
 
         /// <summary>

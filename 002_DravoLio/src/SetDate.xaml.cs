@@ -88,11 +88,11 @@ namespace DravoLio
             // Delta changes nothing.
             if (e.Delta > 0)
             {
-                intervaltime.Value += 1; ;
+                intervaltime.Value += 1;
             }
             if (e.Delta < 0)
             {
-                intervaltime.Value -= 1; ;
+                intervaltime.Value -= 1;
 
             }
 

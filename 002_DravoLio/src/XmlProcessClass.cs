@@ -94,7 +94,7 @@ namespace DravoLio
             // The search returns true when the name is absent. A book already on the shelf is left
             // unchanged and nothing is saved. A new entry gets the placeholder text from the
             // comment field.
-            if ((xmlShelfBookSearch(bookname)))
+            if (xmlShelfBookSearch(bookname))
             {
                 XElement xele = new XElement("Book",
                 new XAttribute("BookName", bookname),
@@ -221,7 +221,7 @@ namespace DravoLio
         public string xmlShelfBookSearchIma(string bookname,int id)
         {
             // A single space is also returned when the book is absent or id is outside 1 to 3.
-            string comment = " ";
+            string imagename = " ";
             var book = from e in xe.Elements("Book")
                        where (e.Attribute("BookName").Value == bookname)
                        select e;
@@ -231,17 +231,17 @@ namespace DravoLio
                 switch (id)
                 {
                     case 1:
-                        comment = cel.Attribute("TopImageName").Value;
+                        imagename = cel.Attribute("TopImageName").Value;
                         break;
                     case 2:
-                        comment = cel.Attribute("BottomImageName").Value;
+                        imagename = cel.Attribute("BottomImageName").Value;
                         break;
                     case 3:
-                        comment = cel.Attribute("LeftSideImageName").Value;
+                        imagename = cel.Attribute("LeftSideImageName").Value;
                         break;
                 }
             }
-            return comment;
+            return imagename;
         }
 
         /// <summary>
@@ -257,30 +257,30 @@ namespace DravoLio
                         select e;
             foreach (XElement xele in books)
             {
-                string name = xele.Attribute("BookName").Value.ToString();
+                string name = xele.Attribute("BookName").Value;
              
                 // For names ending in lowercase ".cfb", the summary is read from the book file on
                 // every call and the stored Comment attribute is ignored. The match is
                 // case-sensitive, so a name ending in ".CFB" uses the stored comment.
-                string cphthc;
+                string compendium;
 
                 //判断是否为cfb文件，格式为cfb时，实时读取cfb中说明，作为其简介
                 //这样可以随时更新cfb中说明内容
                 if (name.EndsWith(".cfb"))
                 {
                     CfbFileProcess cfp = new CfbFileProcess();
-                    cphthc = cfp.CfbFindCompendium(name);
+                    compendium = cfp.CfbFindCompendium(name);
                 }
                 else
                 {
-                    cphthc = xele.Attribute("Comment").Value.ToString();
+                    compendium = xele.Attribute("Comment").Value;
                 }
                 bsc.Add(new BookShelfClass(name,
                     (i++).ToString(),
-                    cphthc,
-                    xele.Attribute("TopImageName").Value.ToString(),
-                    xele.Attribute("BottomImageName").Value.ToString(),
-                    xele.Attribute("LeftSideImageName").Value.ToString()
+                    compendium,
+                    xele.Attribute("TopImageName").Value,
+                    xele.Attribute("BottomImageName").Value,
+                    xele.Attribute("LeftSideImageName").Value
                     )
                 );
             }
@@ -324,7 +324,7 @@ namespace DravoLio
         {
             // As on the shelf, there is one Book element per name. A second call for the same name
             // is ignored, and later page changes go through xmlBookMarkModify.
-            if ((xmlBookMarkSearchName(bookname)))
+            if (xmlBookMarkSearchName(bookname))
             {
                 XElement xele = new XElement("Book",
                 new XAttribute("BookName", bookname),
@@ -379,17 +379,15 @@ namespace DravoLio
         public void xmlBookMarksAdd(string bookname, string bookpage, string bookcontent)
         {
             // Every entry gets MarkID "1". A new Book element is appended without checking for an
-            // existing one, so repeated calls build several Book elements with the same name. The
-            // outer constructor copies the inner element.
+            // existing one, so repeated calls build several Book elements with the same name.
             string id = "1";         
-            XElement xele = new XElement(new XElement("Book",
+            XElement xele = new XElement("Book",
                     new XAttribute("BookName", bookname),
                     new XElement("BookMark",
                         new XAttribute("MarkID",id),
                         new XAttribute("BookPage",bookpage),
                         new XAttribute("BookContent",bookcontent)
                     )
-                )
             );
             xe.Add(xele);
             xe.Save(xmlname);
@@ -521,7 +519,7 @@ namespace DravoLio
             XElement xe = XElement.Load(filename);
             if (xe.Attribute("Guid") != null)
             {
-                return xe.Attribute("Guid").Value.ToString();
+                return xe.Attribute("Guid").Value;
             }
             return null;
         }
@@ -625,8 +623,7 @@ namespace DravoLio
             try
             {   
                 XElement xele = xe.Element("Interval");
-                int a = Convert.ToInt32(xele.Attribute("Time").Value);
-                return a;
+                return Convert.ToInt32(xele.Attribute("Time").Value);
             }
             catch
             {               
