@@ -276,13 +276,12 @@ namespace CalraVik
             string markid = "1";//未来标签ID，保留。
             // Unlike xmlBookMarkAdd, this never checks for an existing entry, and it puts BookPage
             // on a nested BookMark child rather than on the Book element.
-            XElement TempElement = new XElement(
-                new XElement("Book",
+            XElement TempElement = new XElement("Book",
                     new XAttribute("BookName", bookname),
                     new XElement("BookMark",
                         new XAttribute("MarkID", markid),
                         new XAttribute("BookPage", bookpage),
-                        new XAttribute("BookContent", bookcontent))));
+                        new XAttribute("BookContent", bookcontent)));
             xe.Add(TempElement);
             xe.Save(xmlname);
         }
@@ -332,8 +331,8 @@ namespace CalraVik
         /// </summary>
         public void xmlModifyUserInfo(string interval,string userchooe, string colorr,string colorg, string colorb, string imagepath)
         {
-            XElement TempWidth = xe.Element("Interval");
-            TempWidth.SetAttributeValue("Time", interval);
+            XElement TempInterval = xe.Element("Interval");
+            TempInterval.SetAttributeValue("Time", interval);
 
             XElement TempBackGround = xe.Element("BookPageBackGround");
 
@@ -355,8 +354,8 @@ namespace CalraVik
         /// </summary>
         public void xmlSearchUserInfo(out string interval, out string userchooe, out string colorr, out string colorg, out string colorb, out string imagepath)
         {
-            XElement TempWidth = xe.Element("Interval");
-            interval = TempWidth.Attribute("Time").Value;
+            XElement TempInterval = xe.Element("Interval");
+            interval = TempInterval.Attribute("Time").Value;
 
             XElement TempBackGround = xe.Element("BookPageBackGround");
 
@@ -381,9 +380,8 @@ namespace CalraVik
         {
             try
             {
-                XElement TempWidth = xe.Element("Interval");
-                int interval = Convert.ToInt32(TempWidth.Attribute("Time").Value);
-                return interval;
+                XElement TempInterval = xe.Element("Interval");
+                return Convert.ToInt32(TempInterval.Attribute("Time").Value);
             }
             catch
             {
